@@ -16,12 +16,7 @@ public abstract class Scene
 
     protected static GameObject Objet(string tag, Vector3 position, float taille = 1, bool trigger = false)
     {
-        GameObject objet = new GameObject(tag);
-        objet.tag = tag;
-        objet.transform.position = position;
-        objet.transform.localScale = new Vector3(taille, taille, taille);
-        objet.AddComponent<Collider>().isTrigger = trigger;
-        return objet;
+        return Program.Boite(tag, position, taille, trigger);
     }
 
     /// <summary>A cube or a creature: a body with a material.</summary>
