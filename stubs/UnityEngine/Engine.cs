@@ -122,7 +122,7 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            Unload();
+            UnloadScene();
             Drawn.Clear();
             Input.pressed.Clear();
             Input.down.Clear();
@@ -151,7 +151,7 @@ namespace UnityEngine
             Input.down = Input.pressed;
             Input.pressed = new HashSet<string>();
 
-            foreach (MonoBehaviour s in Scripts())
+            foreach (MonoBehaviour s in Scripts(scene.ToArray()))
             {
                 if (!s.started && s.gameObject.active)
                 {
@@ -200,7 +200,7 @@ namespace UnityEngine
             {
                 Application.loadedLevelName = Application.levelToLoad;
                 Application.levelToLoad = null;
-                Unload();
+                UnloadScene();
             }
         }
 
@@ -233,16 +233,17 @@ namespace UnityEngine
         static void Physique()
         {
             List<Collider> colliders = new List<Collider>();
-            foreach (GameObject g in scene)
+            foreach (GameObject g in scene.FindAll(o => o.active))
             {
                 Rigidbody body = g.rigidbody;
-                if (g.active && body != null && !body.isKinematic)
+                if (body != null && !body.isKinematic)
                 {
                     g.transform.position = g.transform.position + body.velocity * Time.deltaTime;
                 }
-                if (g.active && g.collider != null)
+                Collider collider = g.collider;
+                if (collider != null)
                 {
-                    colliders.Add(g.collider);
+                    colliders.Add(collider);
                 }
             }
             List<(Collider, Collider)> now = new List<(Collider, Collider)>();
@@ -295,7 +296,7 @@ namespace UnityEngine
         static List<MonoBehaviour> Scripts(params GameObject[] objects)
         {
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-            foreach (GameObject g in objects.Length > 0 ? objects : scene.ToArray())
+            foreach (GameObject g in objects)
             {
                 foreach (Component c in g.components)
                 {
@@ -310,7 +311,7 @@ namespace UnityEngine
 
         static void SendAll(string name)
         {
-            foreach (MonoBehaviour s in Scripts())
+            foreach (MonoBehaviour s in Scripts(scene.ToArray()))
             {
                 if (s.started)
                 {
@@ -328,22 +329,25 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Destroys one object with its components and coroutines, or with none given the whole scene.</summary>
-        static void Unload(params GameObject[] objects)
+        /// <summary>Destroys one object with its components and their coroutines.</summary>
+        static void Unload(GameObject g)
         {
-            foreach (GameObject g in objects.Length > 0 ? objects : scene.ToArray())
-            {
-                g.destroyed = true;
-                g.components.ForEach(c => c.destroyed = true);
-                scene.Remove(g);
-            }
+            g.destroyed = true;
+            g.components.ForEach(c => c.destroyed = true);
+            scene.Remove(g);
             routines.RemoveAll(r => r.owner.destroyed);
-            if (objects.Length == 0)
+        }
+
+        /// <summary>Empties the scene, as loading a level does.</summary>
+        static void UnloadScene()
+        {
+            foreach (GameObject g in scene.ToArray())
             {
-                destroys.Clear();
-                contacts.Clear();
-                Time.timeSinceLevelLoad = 0;
+                Unload(g);
             }
+            destroys.Clear();
+            contacts.Clear();
+            Time.timeSinceLevelLoad = 0;
         }
     }
 }
