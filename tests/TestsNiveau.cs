@@ -90,15 +90,28 @@ public class TestsNiveau : Scene
         Engine.Frame();
         Assert.True(script.Activated);
 
-        Corps("Bleu", new Vector3(0, 0, 10));
+        GameObject cube = Corps("Bleu", new Vector3(0, 0, 10));
         Engine.Frame();
         Assert.False(manager.DansVase);
+
+        // A creature entering the active bowl leaves the pull toward another bowl holding the cube.
+        ScriptBol autre = Objet("Untagged", new Vector3(0, 0, 30), 3, true).AddComponent<ScriptBol>();
+        autre.NombreNecessaire = 5;
+        cube.transform.position = new Vector3(0, 0, 20);
+        Engine.Frame();
+        cube.transform.position = new Vector3(0, 0, 30);
+        Engine.Frame();
+        Assert.True(manager.DansVase);
+        Corps("Entites", new Vector3(0, 0, 10));
+        Engine.Frame();
+        Assert.True(manager.DansVase);
+        Assert.Same(autre.gameObject, manager.HautBol);
     }
 
     [Fact]
     public void ScriptBol1GRetireLeMurAmovible()
     {
-        Manager();
+        EntitesManagerClean manager = Manager();
         GameObject mur = Anime("MurAmovible", 2);
         GameObject trigger = new GameObject("TriggerMurAmovible");
         trigger.tag = "Finish";
@@ -111,6 +124,13 @@ public class TestsNiveau : Scene
 
         Engine.Frame();
         Assert.True(GameObject.FindWithTag("Finish") == null);
+
+        // Another bowl holds the cube: a creature entering this full one leaves that pull.
+        manager.DansVase = true;
+        manager.HautBol = trigger;
+        Corps("Entites", new Vector3(0, 0, 0));
+        Engine.Frame();
+        Assert.True(manager.DansVase);
 
         Engine.Run(2.9f);
         Assert.True(mur != null);

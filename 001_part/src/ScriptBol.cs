@@ -71,8 +71,9 @@ public class ScriptBol : MonoBehaviour {
             
             
         }
-        // Compteur stays 0, so once the bowl is active any entry stops the pull toward it.
-        if(Time.timeSinceLevelLoad >= Compteur && _Activated == true)
+        // Compteur stays 0, so once the bowl is active any entry stops the pull toward it; a pull
+        // toward another bowl is left alone.
+        if(Time.timeSinceLevelLoad >= Compteur && _Activated == true && ScriptManager.HautBol == this.transform.gameObject)
         {
             ScriptManager.DansVase = false;
          

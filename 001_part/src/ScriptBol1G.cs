@@ -84,8 +84,8 @@ public class ScriptBol1G : MonoBehaviour {
             Debug.Log("Ca Marche");
             
         }
-        // Once active, a new entry ends the pull toward this bowl.
-        if(Time.timeSinceLevelLoad >= Compteur && Activated == true)
+        // Once active, a new entry ends the pull toward this bowl, not toward another one.
+        if(Time.timeSinceLevelLoad >= Compteur && Activated == true && ScriptManager.HautBol == this.transform.gameObject)
         {
             ScriptManager.DansVase = false;
          
