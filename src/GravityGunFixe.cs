@@ -47,8 +47,6 @@ public class GravityGunFixe : MonoBehaviour
 
     public virtual void  FixedUpdate()
 	{
-		bool lamoche = true;
-
 		// A held body that turns kinematic cancels both grab and throw, so it is released on this
 		// step.
 		if (hittedRigidbody != null && hittedRigidbody.isKinematic)
@@ -57,7 +55,7 @@ public class GravityGunFixe : MonoBehaviour
 			TirObjet = false;
 		}
 
-		if (ObjectGrab == lamoche)
+		if (ObjectGrab)
 			castRay();
 		else 
 		{
@@ -74,8 +72,6 @@ public class GravityGunFixe : MonoBehaviour
 
 	public virtual void  castRay()
 	{
-		bool lamoche = true;
-
 		Vector3 forward;
 
 		if (hittedRigidbody == null)
@@ -88,7 +84,7 @@ public class GravityGunFixe : MonoBehaviour
 				// never pass after this test.
 				if (hit.rigidbody && hittedRigidbody == null && !hit.rigidbody.isKinematic)
 				{
-					if (hit.rigidbody.isKinematic == lamoche)
+					if (hit.rigidbody.isKinematic)
 					{
 						hit.rigidbody.isKinematic = false;
 						hit.transform.parent = null;
@@ -121,10 +117,8 @@ public class GravityGunFixe : MonoBehaviour
 
 	public virtual void  releaseObject()
 	{
-		bool lamoche = true;
-
 		Vector3 forward = transform.TransformDirection(Vector3.forward);
-		if (catchedObject == lamoche)
+		if (catchedObject)
 			hittedRigidbody.velocity = forward * vitesse *10;
 		hittedRigidbody.useGravity = true;
 		hittedRigidbody = null;
