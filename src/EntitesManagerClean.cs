@@ -98,9 +98,7 @@ public class EntitesManagerClean : MonoBehaviour {
 
         yield return new WaitForEndOfFrame();
 
-        GameObject[] Entites = new GameObject[1];
-
-        Entites = GameObject.FindGameObjectsWithTag("Entites");
+        GameObject[] Entites = GameObject.FindGameObjectsWithTag("Entites");
         for (int i = 0; i < Entites.Length; i++)
         {
 

@@ -20,10 +20,8 @@ public class GenerateurEntite : MonoBehaviour {
 
             for (int b = 0; b < 2; b++)
             {
-                Transform clone;
-
                 // Columns are 0.5 units apart along x, rows 1 unit apart along y.
-                clone = Instantiate(prefab, new Vector3(i * 0.5F + this.gameObject.transform.position.x, b * 1f + this.gameObject.transform.position.y, this.gameObject.transform.position.z), Quaternion.identity) as Transform;
+                Instantiate(prefab, new Vector3(i * 0.5F + this.gameObject.transform.position.x, b * 1f + this.gameObject.transform.position.y, this.gameObject.transform.position.z), Quaternion.identity);
                
             }
 
